@@ -1,0 +1,34 @@
+using System;
+using GoogleMobileAds.Api;
+
+namespace GoogleMobileAds.Common
+{
+    /// <summary>
+    /// Same shape as IBannerClient: place the view by AdPosition or x,y, load it with an AdRequest,
+    /// then show, hide or destroy it. Outcomes arrive as events.
+    /// </summary>
+    public interface INativeExpressAdClient
+    {
+        event EventHandler<EventArgs> OnAdLoaded;
+
+        event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
+
+        event EventHandler<EventArgs> OnAdOpening;
+
+        event EventHandler<EventArgs> OnAdClosed;
+
+        event EventHandler<EventArgs> OnAdLeavingApplication;
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, AdPosition position);
+
+        void CreateNativeExpressAdView(string adUnitId, AdSize adSize, int x, int y);
+
+        void LoadAd(AdRequest request);
+
+        void ShowNativeExpressAdView();
+
+        void HideNativeExpressAdView();
+
+        void DestroyNativeExpressAdView();
+    }
+}
