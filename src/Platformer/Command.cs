@@ -27,6 +27,15 @@ namespace Platformer
         public float Duration;
     }
 
+    public enum Command
+    {
+    }
+
+    [Serializable]
+    public struct TargetDesc
+    {
+    }
+
     public enum Condition
     {
         IsEnabled,
