@@ -111,6 +111,45 @@ public static class Level
         return script;
     }
 
+    // Struktura with save_optimisations and a checkpoint at each x, each with its section (child 0)
+    // and spawn point (child 1); the checkpoints are named by their numbers.
+    public static save_optimisations Struktura(GoGoBob prefab, params float[] xs)
+    {
+        GameObject struktura = Make("Struktura", 0, 0);
+        save_optimisations save = struktura.AddComponent<save_optimisations>();
+        save.bob = prefab.transform;
+        save.checkpointi = new Transform[xs.Length];
+        for (int i = 0; i < xs.Length; i++)
+        {
+            GameObject point = Make(i.ToString(), xs[i], 0.5f, struktura.transform, "checkpoint");
+            Box(point, 1, 1, true);
+            Make("section", xs[i], 0, point.transform);
+            Make("spawn", xs[i], 0.5f, point.transform);
+            save.checkpointi[i] = point.transform;
+        }
+        return save;
+    }
+
+    // A box to break from below: its model, five pieces (four of them bodies), and the burger and
+    // the other prize, hidden inside.
+    public static korobka Korobka(float x, float y)
+    {
+        GameObject box = Make("korobka", x, y, null, "korobka");
+        Box(box, 1, 1);
+        korobka script = box.AddComponent<korobka>();
+        script.enabled = false;
+        Make("model", x, y, box.transform);
+        GameObject pieces = Make("pieces", x, y, box.transform);
+        for (int i = 0; i < 5; i++)
+        {
+            GameObject piece = Make("piece" + i, x, y, pieces.transform);
+            if (i < 4) Body(piece, true);
+        }
+        Box(Make("burger", x, y, box.transform, "burger"), 0.4f, 0.4f, true).gameObject.SetActive(false);
+        Make("prize", x, y, box.transform).SetActive(false);
+        return script;
+    }
+
     public static Transform Prefabs()
     {
         GameObject prefabs = new GameObject("Prefabs");

@@ -15,39 +15,15 @@ static class Program
         GoGoBob bob = Level.Bob(prefabs);
         Level.Solid("ground", 12, -0.5f, 40, 1);
 
-        // Struktura: checkpoints 0 (where the player spawns) and 1, each with its section and spawn
-        // point, and the finish.
-        GameObject struktura = Level.Make("Struktura", 0, 0);
-        save_optimisations save = struktura.AddComponent<save_optimisations>();
-        save.bob = bob.transform;
-        save.checkpointi = new Transform[2];
-        for (int i = 0; i < 2; i++)
-        {
-            GameObject point = Level.Make(i.ToString(), i * 12, 0.5f, struktura.transform, "checkpoint");
-            Level.Box(point, 1, 1, true);
-            Level.Make("section", i * 12, 0, point.transform);
-            Level.Make("spawn", i * 12, 0.5f, point.transform);
-            save.checkpointi[i] = point.transform;
-        }
-        Level.Box(Level.Make("finish", 22, 1, struktura.transform, "checkpoint"), 1, 2, true);
+        // Checkpoints 0 (where the player spawns) and 1, and the finish.
+        save_optimisations save = Level.Struktura(bob, 0, 12);
+        Level.Box(Level.Make("finish", 22, 1, save.transform, "checkpoint"), 1, 2, true);
 
         for (int i = 0; i < 3; i++) Level.Box(Level.Make("coin", 2 + i, 0.5f, null, "coin"), 0.4f, 0.4f, true);
         Level.Box(Level.Make("zvezda_podobr", 5, 0.5f, null, "zvezda"), 0.4f, 0.4f, true);
 
-        // A box above the path, with its five pieces (four of them bodies) and a burger inside.
-        GameObject box = Level.Make("korobka", 8, 2.7f, null, "korobka");
-        Level.Box(box, 1, 1);
-        box.AddComponent<korobka>().enabled = false;
-        Level.Make("model", 8, 2.7f, box.transform);
-        GameObject pieces = Level.Make("pieces", 8, 2.7f, box.transform);
-        for (int i = 0; i < 5; i++)
-        {
-            GameObject piece = Level.Make("piece" + i, 8, 2.7f, pieces.transform);
-            if (i < 4) Level.Body(piece, true);
-        }
-        Level.Box(Level.Make("burger", 8, 2.7f, box.transform, "burger"), 0.4f, 0.4f, true).gameObject.SetActive(false);
-        Level.Make("prize", 8, 2.7f, box.transform).SetActive(false);
-
+        // A box above the path, with a burger inside, and a snail further on.
+        Level.Korobka(8, 2.7f);
         Level.Snail(14);
     }
 

@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -25,16 +27,23 @@ public abstract class Play
         return (child < 0 ? t : t.GetChild(child)).GetComponent<Text>();
     }
 
-    // The HUD and a player at x on a long ground, started as the level's first frame does.
-    protected static GoGoBob Platform(float x = 0)
+    // Loads a platform level: the HUD, a long ground, the checkpoints at xs, and what extra adds;
+    // the player spawns at checkpoint nomerPoint. Returns the player once the scripts have started.
+    protected static GoGoBob Load(float[] xs, Action extra = null)
     {
-        Level.Hud();
-        GoGoBob prefab = Level.Bob(Level.Prefabs());
-        Level.Solid("ground", 0, -0.5f, 60, 1);
-        GoGoBob bob = Object.Instantiate(prefab, new Vector3(x, 0.5f, 1.2f), Quaternion.Euler(0, 90, 0));
-        Engine.Frame();
-        return bob;
+        Engine.AddScene("Level", () =>
+        {
+            Level.Hud();
+            Level.Struktura(Level.Bob(Level.Prefabs()), xs);
+            Level.Solid("ground", 0, -0.5f, 80, 1);
+            extra?.Invoke();
+        });
+        SceneManager.LoadScene(0);
+        Engine.Frames(2);
+        return Find("AngryBob(Clone)").GetComponent<GoGoBob>();
     }
+
+    protected static GoGoBob Platform(float x = 0) { return Load(new[] { x, x + 30 }); }
 
     protected static GameObject Pickup(string tag, float x, float y = 0.5f)
     {
@@ -43,7 +52,7 @@ public abstract class Play
 
     protected static bool[] Hearts()
     {
-        Transform h = Find("Jizni").transform;
+        Transform h = Find("Canvas").GetComponent<Menuha>().menuInterfeisa.transform.GetChild(1);
         return new[] { h.GetChild(0).gameObject.activeSelf, h.GetChild(1).gameObject.activeSelf, h.GetChild(2).gameObject.activeSelf };
     }
 }
