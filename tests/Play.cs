@@ -17,6 +17,14 @@ public abstract class Play
         GoGoBob.zvezdochki = 0;
         GoGoBob.coins = 0;
         save_optimisations.nomerPoint = 0;
+        Counter.made = 0;
+    }
+
+    // Counts the copies made of a prefab that carries it.
+    public class Counter : MonoBehaviour
+    {
+        public static int made;
+        void Awake() { made++; }
     }
 
     protected static GameObject Find(string name) { return GameObject.Find(name); }
@@ -35,7 +43,7 @@ public abstract class Play
         {
             Level.Hud();
             Level.Struktura(Level.Bob(Level.Prefabs()), xs);
-            Level.Solid("ground", 0, -0.5f, 80, 1);
+            Level.Solid("ground", 0, -0.5f, 400, 1);
             extra?.Invoke();
         });
         SceneManager.LoadScene(0);
