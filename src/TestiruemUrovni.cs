@@ -30,6 +30,7 @@ public class TestiruemUrovni : MonoBehaviour
     {
         if (lvl!=null)
         {
+            SpawnSphare();
             if (PC_Control)
             {
                 PcControl();
