@@ -10,6 +10,15 @@ public class HazardTests : Play
 
     static GameObject Wall(float x, float y) { return Level.Solid("wall", x, y, 1, 1); }
 
+    static ulitka Snail(float wall)
+    {
+        ulitka snail = Add<ulitka>("ulitka", 0, 2);
+        Level.Body(snail.gameObject, true);
+        snail.maskaa = 1 << Level.Ground;
+        Wall(wall, 2);
+        return snail;
+    }
+
     [Fact]
     public void Hazards_SpinSwingSlideAndShoot()
     {
@@ -66,10 +75,7 @@ public class HazardTests : Play
     [Fact]
     public void Enemies_WalkAndTurnBackAtAWall()
     {
-        ulitka snail = Add<ulitka>("ulitka", 0, 2);
-        Level.Body(snail.gameObject, true);
-        snail.maskaa = 1 << Level.Ground;
-        Wall(4, 2);
+        ulitka snail = Snail(4);
         cherepaha turtle = Add<cherepaha>("cherepaha", 0, 4);
         Level.Body(turtle.gameObject, true);
         turtle.maskaa = 1 << Level.Ground;
@@ -90,10 +96,7 @@ public class HazardTests : Play
     [Fact]
     public void Enemies_WaitBeforeTurning()
     {
-        ulitka snail = Add<ulitka>("ulitka", 0, 2);
-        Level.Body(snail.gameObject, true);
-        snail.maskaa = 1 << Level.Ground;
-        Wall(2, 2);
+        ulitka snail = Snail(2);
         Engine.Frames(66);
         Assert.True(snail.right);
         Engine.Frames(2);

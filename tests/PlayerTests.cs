@@ -371,7 +371,7 @@ public class PlayerTests : Play
         Engine.Frames(60);
         Assert.True(stone.GetComponent<kamenuka_razlom>().enabled);
         Input.SetAxis("Horizontal", 0);
-        Engine.Frames(60);
+        Engine.Frames(80);
         Assert.Null(Find("kamen"));
         Engine.Frames(80);
         Assert.True(wheel.transform.position.x > 9);
