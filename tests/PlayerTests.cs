@@ -178,6 +178,54 @@ public class PlayerTests : Play
         Assert.True(bob.GetComponent<Rigidbody>().velocity.y > 0);
     }
 
+    // A fish tail, a jellyfish and a caterpillar, each stomped through its trigger at the depth the
+    // player's script reaches up from it.
+    [Fact]
+    public void Stomp_FishJellyfishAndCaterpillarByTheirTriggers()
+    {
+        GoGoBob bob = Platform();
+        Rigidbody body = bob.GetComponent<Rigidbody>();
+        Transform Chain(GameObject root, int depth)
+        {
+            Transform t = root.transform;
+            for (int i = 0; i < depth; i++) t = Level.Make("part" + i, 0, 0.5f, t).transform;
+            return t;
+        }
+        void Stomp(string tag, Transform parent)
+        {
+            Engine.Frames(60);
+            Level.Box(Level.Make(tag, 0, 0.5f, parent, tag), 0.5f, 0.5f, true);
+            Engine.Frame();
+            Assert.True(body.velocity.y > 9);
+        }
+        GameObject fish = Level.Make("riba", 0, 0.5f);
+        Level.Body(fish, false).constraints = RigidbodyConstraints.FreezeAll;
+        riba1 fishScript = fish.AddComponent<riba1>();
+        Stomp("riba_konec", Chain(fish, 1));
+        Assert.False(fishScript.enabled);
+        Assert.Equal(RigidbodyConstraints.None, fish.GetComponent<Rigidbody>().constraints);
+
+        GameObject jelly = Level.Make("medusa", 0, 0.5f);
+        Rigidbody jellyBody = Level.Body(jelly, true);
+        Transform deepest = Chain(jelly, 5);
+        jelly.transform.GetChild(0).gameObject.AddComponent<Animation>();
+        medusa jellyScript = jelly.AddComponent<medusa>();
+        Stomp("medusa", deepest.parent.parent);
+        Assert.False(deepest.parent.gameObject.activeSelf);
+        Assert.Equal(Vector3.zero, jellyScript.napravl);
+        Assert.True(jellyBody.useGravity && !jellyBody.isKinematic);
+
+        GameObject caterpillar = Level.Make("gusenica", 0, 0.5f);
+        Level.Body(caterpillar, true);
+        Animator crawlAnim = caterpillar.AddComponent<Animator>();
+        gusenica_scr crawl = caterpillar.AddComponent<gusenica_scr>();
+        Stomp("gusenica", Chain(caterpillar, 2));
+        Assert.False(crawl.enabled || crawlAnim.enabled || caterpillar.GetComponent<Rigidbody>().isKinematic);
+        Assert.False(Find("gusenica").transform.GetChild(0).GetChild(0).GetChild(0).GetComponent<BoxCollider>().enabled);
+        Engine.Frames(170);
+        Assert.True(caterpillar == null);
+    }
+
     [Fact]
     public void LosingALife_RestartsWithTheHeartsKept_AndTheLastShowsTheLoseMenu()
     {
