@@ -81,7 +81,7 @@ public class BallTests : Play
         GameObject scripts = Make("iScripts");
         ControlStates clock = scripts.AddComponent<ControlStates>();
         scripts.AddComponent<rotation>().spawnObj = Make("spawnObj");
-        Transform red = Spawner<SpawnSphare_red>(3), green = Spawner<SpawnSphera_green>(5), blue = Spawner<SpawnSphera_blue>(0);
+        Transform red = Spawner<SpawnSphare_red>(9), green = Spawner<SpawnSphera_green>(5), blue = Spawner<SpawnSphera_blue>(0);
         Engine.Frames(170);
         foreach (Transform s in new[] { red, green, blue })
         {
@@ -90,7 +90,11 @@ public class BallTests : Play
             Assert.True(s.GetChild(0).gameObject.activeSelf);
             Assert.Equal(s != blue, s.GetChild(2).GetComponent<Rigidbody>().isKinematic);
         }
-        Engine.Frames(10);
+        Engine.Frames(30);
+        Assert.False(green.GetChild(2).GetComponent<Rigidbody>().isKinematic);
+        Assert.True(red.GetChild(2).GetComponent<Rigidbody>().isKinematic);
+        Assert.InRange(clock.timeLevel, 3.9f, 4.1f);
+        Engine.Frames(30);
         Assert.False(red.GetChild(2).GetComponent<Rigidbody>().isKinematic);
         Assert.InRange(clock.timeLevel, 0, 0.2f);
         Engine.Frames(100);

@@ -59,12 +59,18 @@ public class MenuTests : Play
         Assert.Equal("7", Label("coins", 0).text);
 
         GoGoBob.coins = 9;
+        GoGoBob.ostalosHP = 1;
+        GoGoBob.zvezdochki = 2;
+        save_optimisations.nomerPoint = 1;
         Time.timeScale = 0;
         Find("Canvas").GetComponent<Menuha>().LoadSceneNomer(1);
         Engine.Frame();
         Assert.Equal("Menu", SceneManager.GetActiveScene().name);
         Assert.Equal(9, PlayerPrefs.GetInt("coins"));
         Assert.Equal(1.25f, Time.timeScale);
+        Assert.Equal(3, GoGoBob.ostalosHP);
+        Assert.Equal(0, GoGoBob.zvezdochki);
+        Assert.Equal(0, save_optimisations.nomerPoint);
     }
 
     static T Switch<T>() where T : MonoBehaviour, new()
@@ -87,12 +93,17 @@ public class MenuTests : Play
     {
         AudioSource camera = Make("Main Camera").AddComponent<AudioSource>();
         Zvuk_On_Off sound = Switch<Zvuk_On_Off>();
-        Zvuk_On_Off2 balls = Switch<Zvuk_On_Off2>();
         var sources = new AudioSource[7];
         for (int i = 0; i < 7; i++) sources[i] = Make("shar" + i).AddComponent<AudioSource>();
-        balls.shar1 = sources[0].transform; balls.shar2 = sources[1].transform; balls.shar3 = sources[2].transform;
-        balls.shar4 = sources[3].transform; balls.shar11 = sources[4].transform; balls.shar22 = sources[5].transform;
-        balls.shar33 = sources[6].transform;
+        Zvuk_On_Off2 Balls()
+        {
+            Zvuk_On_Off2 b = Switch<Zvuk_On_Off2>();
+            b.shar1 = sources[0].transform; b.shar2 = sources[1].transform; b.shar3 = sources[2].transform;
+            b.shar4 = sources[3].transform; b.shar11 = sources[4].transform; b.shar22 = sources[5].transform;
+            b.shar33 = sources[6].transform;
+            return b;
+        }
+        Zvuk_On_Off2 balls = Balls();
         Engine.Frame();
         sound.OnOffZvuk();
         Assert.False(camera.enabled);
@@ -109,9 +120,12 @@ public class MenuTests : Play
 
         PlayerPrefs.SetInt("zvukOn", -1);
         Zvuk_On_Off again = Switch<Zvuk_On_Off>();
+        Zvuk_On_Off2 ballsAgain = Balls();
         Engine.Frame();
         Assert.False(camera.enabled);
         Assert.Equal(new[] { false, true }, Shown(again));
+        Assert.All(sources, s => Assert.False(s.enabled));
+        Assert.Equal(new[] { false, true }, Shown(ballsAgain));
     }
 
     [Fact]

@@ -230,19 +230,22 @@ public class PlayerTests : Play
     public void LosingALife_RestartsWithTheHeartsKept_AndTheLastShowsTheLoseMenu()
     {
         Platform();
-        Menuha menu = Find("Canvas").GetComponent<Menuha>();
-        Level.Box(Level.Make("spikes", 2, 0.5f, null, "ul_shipi"), 0.4f, 1, true);
         Input.SetAxis("Horizontal", 1);
-        Engine.Frames(30);
-        Assert.Equal(2, GoGoBob.ostalosHP);
-        Assert.Null(Find("AngryBob(Clone)"));
-        Assert.True(Find("Main Camera").GetComponent<perezapuskUrovna>().enabled);
-        Assert.False(menu.menuInterfeisa.transform.GetChild(4).gameObject.activeSelf);
-        Engine.Frames(80);
-        Assert.NotNull(Find("AngryBob(Clone)"));
-        Assert.Equal(new[] { true, true, false }, Hearts());
+        Menuha menu = null;
+        foreach (int left in new[] { 2, 1 })
+        {
+            menu = Find("Canvas").GetComponent<Menuha>();
+            Level.Box(Level.Make("spikes", 2, 0.5f, null, "ul_shipi"), 0.4f, 1, true);
+            Engine.Frames(30);
+            Assert.Equal(left, GoGoBob.ostalosHP);
+            Assert.Null(Find("AngryBob(Clone)"));
+            Assert.True(Find("Main Camera").GetComponent<perezapuskUrovna>().enabled);
+            Assert.False(menu.menuInterfeisa.transform.GetChild(4).gameObject.activeSelf);
+            Engine.Frames(80);
+            Assert.NotNull(Find("AngryBob(Clone)"));
+            Assert.Equal(new[] { true, left > 1, false }, Hearts());
+        }
 
-        GoGoBob.ostalosHP = 1;
         menu = Find("Canvas").GetComponent<Menuha>();
         Find("AngryBob(Clone)").transform.position = new Vector3(0, -10, 1.2f);
         Engine.Frame();
