@@ -79,16 +79,6 @@ namespace UnityEngine
 
         internal static Transform Owner(Collider c) { return c.attachedRigidbody?.transform ?? c.transform; }
 
-        static List<T> All<T>() where T : Component
-        {
-            var list = new List<T>();
-            foreach (GameObject g in Engine.objects)
-                if (g.activeInHierarchy)
-                    foreach (Component c in g.components)
-                        if (c is T t && !c.destroyed) list.Add(t);
-            return list;
-        }
-
         static bool Overlap(Collider a, Collider b, float margin)
         {
             a.Box(out Vector3 amin, out Vector3 amax);
@@ -100,8 +90,8 @@ namespace UnityEngine
 
         internal static void Step(float dt)
         {
-            List<Collider> colliders = All<Collider>().FindAll(c => c.enabled);
-            foreach (Rigidbody body in All<Rigidbody>())
+            List<Collider> colliders = Engine.All<Collider>().FindAll(c => c.enabled);
+            foreach (Rigidbody body in Engine.All<Rigidbody>())
             {
                 int frozen = (int)body.constraints & (int)RigidbodyConstraints.FreezePosition;
                 if (body.isKinematic || frozen == (int)RigidbodyConstraints.FreezePosition) continue;
@@ -182,7 +172,7 @@ namespace UnityEngine
             hit = new RaycastHit();
             Vector3 d = direction.normalized;
             float nearest = float.MaxValue;
-            foreach (Collider c in All<Collider>())
+            foreach (Collider c in Engine.All<Collider>())
             {
                 if (!c.enabled || ((1 << c.gameObject.layer) & layerMask) == 0) continue;
                 c.Box(out Vector3 min, out Vector3 max);
