@@ -1,34 +1,24 @@
 using UnityEngine;
 
 /// <summary>
-/// Outcome of a ball level: Proideno counts down the level's "fin" goals and at the last one shows
-/// the win menu; YouFail shows the lose menu.
+/// Outcome of a ball level, on "iScripts" beside the script that holds the level: Proideno hands a
+/// finished ball on to that script's own count (SmenaUrovna on the level carriage, TestiruemUrovni
+/// in the test scene); YouFail shows the lose menu.
 /// </summary>
 public class bonusLVLosn : MonoBehaviour
 {
-    public Transform level;
-    public GameObject menuViigrash;
     public GameObject menuProigrish;
     public GameObject menuInterfeisa;
-    private int finali;
 
-    void Start()
-    {
-        for (int i = 0; i < level.childCount; i++)
-        {
-            if (level.GetChild(i).name=="fin")
-            {
-                finali++;
-            }
-        }
-    }
     public void Proideno()
     {
-        finali--;
-        if (finali==0)
+        SmenaUrovna smena = GetComponent<SmenaUrovna>();
+        if (smena != null)
         {
-            menuViigrash.SetActive(true);
-            menuInterfeisa.SetActive(false);
+            smena.Proideno();
+        }else
+        {
+            GetComponent<TestiruemUrovni>().Proideno();
         }
     }
     public void YouFail()

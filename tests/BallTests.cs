@@ -28,17 +28,53 @@ public class BallTests : Play
         return b.AddComponent<Sphera>();
     }
 
-    // iScripts with the level's outcome, over a level with the given number of "fin" goals.
-    static bonusLVLosn Outcome(int fins)
+    // "iScripts" with the ball level's outcome: a failure shows the lose menu and hides the interface.
+    static bonusLVLosn Outcome()
     {
-        GameObject level = Make("level");
-        for (int i = 0; i < fins; i++) Make("fin", 0, 0, level.transform);
         bonusLVLosn outcome = Make("iScripts").AddComponent<bonusLVLosn>();
-        outcome.level = level.transform;
-        outcome.menuViigrash = Make("win", 0, 0, null, false);
         outcome.menuProigrish = Make("lose", 0, 0, null, false);
         outcome.menuInterfeisa = Make("ui");
         return outcome;
+    }
+
+    // The level carriage beside the outcome on "iScripts", with the given number of levels; each
+    // level's first child holds two red finishes named "fin", at x -2 and 2 once the level is in
+    // place, and a spawn.
+    static SmenaUrovna Carriage(int count)
+    {
+        Transform prefabs = Level.Prefabs();
+        var levels = new Transform[count];
+        for (int i = 0; i < count; i++)
+        {
+            levels[i] = Make("lvl" + i, 0, 0, prefabs).transform;
+            Transform inner = Make("inner", 0, 0, levels[i]).transform;
+            for (int f = 0; f < 2; f++) Trigger("finish_red", 0, inner).transform.localPosition = new Vector3(0, 0, f * 4 - 2);
+            inner.GetChild(0).name = inner.GetChild(1).name = "fin";
+            Make("spawn", 0, 0, inner, false).tag = "spawn";
+        }
+        GameObject scripts = Outcome().gameObject;
+        SmenaUrovna carriage = scripts.AddComponent<SmenaUrovna>();
+        scripts.AddComponent<ControlStates>();
+        scripts.AddComponent<Menuska>().finishMenu = Make("finish", 0, 0, null, false);
+        carriage.richag = Make("richag").transform;
+        carriage.richag.gameObject.AddComponent<Animator>();
+        carriage.richagKonec = Make("richagKonec").transform;
+        carriage.kolesoPr = Make("kolesoPr").transform;
+        carriage.kolesoLv = Make("kolesoLv").transform;
+        carriage.levelParent = Make("levelParent").transform;
+        carriage.prefabiUrovney = levels;
+        carriage.povozka = Make("povozka", 0, 0, prefabs).transform;
+        carriage.chain = Make("chain").AddComponent<MeshRenderer>().transform;
+        return carriage;
+    }
+
+    // A red ball dropped into the placed level's finish.
+    static void DropInto(Transform fin)
+    {
+        Sphera ball = Ball("Sphere_re", 0, 0);
+        ball.re_shar = true;
+        ball.transform.position = fin.position + Vector3.up;
+        Engine.Frames(15);
     }
 
     [Fact]
@@ -106,7 +142,7 @@ public class BallTests : Play
     [Fact]
     public void Ball_PressesPlatesCountsTilesOnceAndCountsOnlyInItsOwnFinish()
     {
-        bonusLVLosn outcome = Outcome(2);
+        GameObject finish = Carriage(1).GetComponent<Menuska>().finishMenu;
         Level.Solid("floor", 10, -0.5f, 40, 1);
         plita_scr plate = Trigger("plita", 1).AddComponent<plita_scr>();
         plate.vorota = Make("vorota");
@@ -130,7 +166,7 @@ public class BallTests : Play
         Assert.Null(Find("blue"));
         Engine.Frames(40);
         Assert.False(red.enabled);
-        Assert.False(outcome.menuViigrash.activeSelf);
+        Assert.False(finish.activeSelf);
         Engine.Frames(20);
         Assert.True(red == null);
 
@@ -138,8 +174,7 @@ public class BallTests : Play
         blue.bl_shar = true;
         Engine.Frames(80);
         Assert.Equal(2, tiles.red);
-        Assert.True(outcome.menuViigrash.activeSelf);
-        Assert.False(outcome.menuInterfeisa.activeSelf);
+        Assert.True(finish.activeSelf);
 
         plita_scr plate2 = Trigger("plita", 12).AddComponent<plita_scr>();
         plate2.vorota = Make("vorota2");
@@ -158,7 +193,7 @@ public class BallTests : Play
     [Fact]
     public void Ball_FailsOnAHazardOrAFall_AndDropsAFallingCube()
     {
-        bonusLVLosn outcome = Outcome(1);
+        bonusLVLosn outcome = Outcome();
         Level.Solid("steni", 0, -0.5f, 20, 1);
         Make("iskri_red");
         Level.Solid("konec", 3, 0.5f, 1, 1).tag = "konec";
@@ -191,30 +226,9 @@ public class BallTests : Play
     public void Carriage_OpensTheLastLevelSlidesRestartsAndUnlocksTheNext_AndTheLeverTurnsTheGears()
     {
         PlayerPrefs.SetInt("LastOpend", 2);
-        Transform prefabs = Level.Prefabs();
-        var levels = new Transform[3];
-        for (int i = 0; i < 3; i++)
-        {
-            levels[i] = Make("lvl" + i, 0, 0, prefabs).transform;
-            Transform inner = Make("inner", 0, 0, levels[i]).transform;
-            Make("fin", 0, 0, inner);
-            Make("fin", 0, 0, inner);
-            Make("spawn", 0, 0, inner, false).tag = "spawn";
-        }
-        GameObject scripts = Make("iScripts");
-        SmenaUrovna carriage = scripts.AddComponent<SmenaUrovna>();
-        ControlStates clock = scripts.AddComponent<ControlStates>();
-        scripts.AddComponent<Menuska>().finishMenu = Make("finish", 0, 0, null, false);
-        carriage.richag = Make("richag").transform;
-        carriage.richag.gameObject.AddComponent<Animator>();
-        carriage.richagKonec = Make("richagKonec").transform;
-        carriage.kolesoPr = Make("kolesoPr").transform;
-        carriage.kolesoLv = Make("kolesoLv").transform;
-        carriage.levelParent = Make("levelParent").transform;
-        carriage.prefabiUrovney = levels;
-        carriage.povozka = Make("povozka", 0, 0, prefabs).transform;
-        MeshRenderer chain = Make("chain").AddComponent<MeshRenderer>();
-        carriage.chain = chain.transform;
+        SmenaUrovna carriage = Carriage(3);
+        ControlStates clock = carriage.GetComponent<ControlStates>();
+        MeshRenderer chain = carriage.chain.GetComponent<MeshRenderer>();
         Engine.Frames(50);
         Assert.Equal(1, carriage.nomLevela);
         Assert.Equal(-40, carriage.levelParent.position.x);
@@ -233,10 +247,11 @@ public class BallTests : Play
         Assert.True(level.GetChild(0).GetChild(2).gameObject.activeSelf);
         carriage.Zatemnenie();
         Assert.Equal(5, level.GetChild(0).GetChild(0).gameObject.layer);
-        carriage.Proideno();
-        Assert.False(Find("iScripts").GetComponent<Menuska>().finishMenu.activeSelf);
-        carriage.Proideno();
-        Assert.True(Find("finish").activeSelf);
+        GameObject finish = carriage.GetComponent<Menuska>().finishMenu;
+        DropInto(level.GetChild(0).GetChild(0));
+        Assert.False(finish.activeSelf);
+        DropInto(level.GetChild(0).GetChild(1));
+        Assert.True(finish.activeSelf);
         Assert.Equal(3, PlayerPrefs.GetInt("LastOpend"));
 
         carriage.richag.localEulerAngles = new Vector3(10, 0, 0);
@@ -246,45 +261,68 @@ public class BallTests : Play
     }
 
     [Fact]
-    public void Tester_LoadsALevelSpawnsABallWhereClickedAndAppliesTheDrags()
+    public void Tester_LoadsALevelSpawnsBallsWhereClickedAppliesTheDragsAndCountsTheFinish()
     {
         GameObject cam = Make("Main Camera", 0, 10);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>();
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         Transform prefabs = Level.Prefabs();
-        TestiruemUrovni tester = Make("tester").AddComponent<TestiruemUrovni>();
+        bonusLVLosn outcome = Outcome();
+        TestiruemUrovni tester = outcome.gameObject.AddComponent<TestiruemUrovni>();
         tester.lvls = new[] { Make("lvl1", 0, 0, prefabs).transform, Make("lvl2", 0, 0, prefabs).transform };
         Level.Box(tester.lvls[0].gameObject, 10, 0.2f).size = new Vector3(10, 0.2f, 10);
-        GameObject ball = Make("shar", 0, 0, prefabs);
-        Level.Body(ball, false);
-        ball.AddComponent<Counter>();
+        // Golvl turns the level a quarter about y, which brings this finish under the screen's centre.
+        Trigger("finish_red", -1.2f, tester.lvls[0]).name = "fin";
+        Sphera ball = Ball("shar", 0, 0);
+        ball.transform.parent = prefabs;
+        ball.re_shar = true;
+        ball.osnMaterial = new Material();
+        Material skin = ball.GetComponent<MeshRenderer>().material;
+        ball.gameObject.AddComponent<Counter>();
         tester.sphare = ball.transform;
         tester.dr = Make("dr").AddComponent<Text>();
         tester.Angdr = Make("angdr").AddComponent<Text>();
         tester.PC_Control = true;
+        Level.Solid("konec", 2, 4.99f, 1, 1).tag = "konec";
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter console = System.Console.Out;
+        System.Console.SetOut(log);
         Engine.Frame();
         tester.Golvl(1);
         Transform level = Find("lvl1(Clone)").transform;
         Assert.Equal(new Vector3(0, 4.39f, 0), level.position);
+        Input.mousePosition = new Vector3(630, 300, 0);
+        Input.PressMouse(0);
+        Engine.Frames(15);
+        Sphera failed = level.GetChild(1).GetComponent<Sphera>();
+        Assert.False(failed.enabled);
+        Assert.True(outcome.menuProigrish.activeSelf);
+        Assert.Same(ball.osnMaterial, failed.GetComponent<MeshRenderer>().material);
+
         Input.mousePosition = new Vector3(400, 300, 0);
         Input.PressMouse(0);
         Engine.Frames(2);
-        Assert.Equal(1, Counter.made);
-        Transform shar = Find("shar(Clone)").transform;
-        Assert.Same(level, shar.parent);
-        Assert.Equal(4.99f, shar.position.y, 1);
+        Assert.Equal(2, Counter.made);
+        Transform shar = level.GetChild(2);
+        Assert.Equal(5.89f, shar.position.y, 1);
         tester.dr.text = "2";
         tester.Angdr.text = "3.5";
         tester.Drags();
         Assert.Equal(2, shar.GetComponent<Rigidbody>().drag);
         Assert.Equal(3.5f, shar.GetComponent<Rigidbody>().angularDrag);
+        Assert.DoesNotContain("konec", log.ToString());
+        Engine.Frames(12);
+        Assert.Contains("konec", log.ToString());
+        System.Console.SetOut(console);
+        Assert.Same(skin, shar.GetComponent<MeshRenderer>().material);
+        Assert.Same(skin, ball.GetComponent<MeshRenderer>().material);
 
         Level.Box(Make("knopka", 0, 8), 1, 1, true).tag = "knopki";
         Input.PressMouse(0);
         Input.SetAxis("Vertical", 1);
         Engine.Frames(100);
-        Assert.Equal(1, Counter.made);
+        Assert.Equal(2, Counter.made);
         Assert.InRange(level.eulerAngles.z, 5.9f, 6);
         tester.Golvl(2);
         Engine.Frame();

@@ -59,6 +59,13 @@ namespace UnityEngine
     {
         public Material[] materials = { new Material() };
         public Material material { get { return materials[0]; } set { materials[0] = value; } }
+
+        internal override Component CloneFor(GameObject owner)
+        {
+            var c = (Renderer)base.CloneFor(owner);
+            c.materials = (Material[])materials.Clone();
+            return c;
+        }
     }
 
     public class MeshRenderer : Renderer { }
