@@ -285,9 +285,6 @@ public class BallTests : Play
         tester.Angdr = Make("angdr").AddComponent<Text>();
         tester.PC_Control = true;
         Level.Solid("konec", 2, 4.99f, 1, 1).tag = "konec";
-        var log = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
         Engine.Frame();
         tester.Golvl(1);
         Transform level = Find("lvl1(Clone)").transform;
@@ -314,7 +311,6 @@ public class BallTests : Play
         Assert.DoesNotContain("konec", log.ToString());
         Engine.Frames(12);
         Assert.Contains("konec", log.ToString());
-        System.Console.SetOut(console);
         Assert.Same(skin, shar.GetComponent<MeshRenderer>().material);
         Assert.Same(skin, ball.GetComponent<MeshRenderer>().material);
 

@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -29,14 +28,10 @@ public class MenuTests : Play
         Assert.False(menu.menuPausi.activeSelf);
         Assert.True(menu.menuInterfeisa.activeSelf);
 
-        TextWriter console = Console.Out;
-        var log = new StringWriter();
-        Console.SetOut(log);
         menu.Reklamiruiu();
         Engine.Frames(25);
         Assert.DoesNotContain("ad shown", log.ToString());
         Engine.Frames(2);
-        Console.SetOut(console);
         Assert.Contains("Interstitial ad shown", log.ToString());
 
         PlayerPrefs.SetInt("proideno", 5);

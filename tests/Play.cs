@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -7,11 +8,16 @@ using Xunit;
 // The engine's state is static, so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Every test starts from an empty engine and the scripts' static state of a new game.
-public abstract class Play
+// Every test starts from an empty engine and the scripts' static state of a new game, and keeps in
+// log what the game writes to the console while it runs.
+public abstract class Play : IDisposable
 {
+    protected readonly StringWriter log = new StringWriter();
+    readonly TextWriter console = Console.Out;
+
     protected Play()
     {
+        Console.SetOut(log);
         Engine.Reset();
         GoGoBob.ostalosHP = 3;
         GoGoBob.zvezdochki = 0;
@@ -19,6 +25,8 @@ public abstract class Play
         save_optimisations.nomerPoint = 0;
         Counter.made = 0;
     }
+
+    public void Dispose() { Console.SetOut(console); }
 
     // Counts the copies made of a prefab that carries it.
     public class Counter : MonoBehaviour
