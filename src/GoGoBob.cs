@@ -221,7 +221,8 @@ public class GoGoBob : MonoBehaviour
     void Upravlenie_Android() {
 
         // Touch 1 is checked before touch 0, so when both are on arrow buttons, touch 0 decides
-        // the direction; a touch that hits any other collider within 3 units resets napravlenie.
+        // the direction; a touch that hits any other collider within 3 units resets napravlenie, and
+        // so does a second touch that hits none.
         if (Input.touchCount > 0) {
             if(Input.touchCount > 1) {
                 Ray myRay = Camera.main.ScreenPointToRay(Input.GetTouch(1).position);
@@ -233,6 +234,7 @@ public class GoGoBob : MonoBehaviour
                     }
                     else napravlenie = 0;
                 }
+                else napravlenie = 0;
             } else {
                 napravlenie = 0;
             }

@@ -24,13 +24,14 @@ public class rotation : MonoBehaviour
 
     void Update()
     {
-        // After about two seconds weit1sec goes negative and tilting switches on by itself.
+        // After about two seconds weit1sec goes negative and tilting switches on by itself, in that
+        // frame only, so a later Razreshenie(false) holds.
         weit1sec -= Time.deltaTime;
 
 
         spawnObj.SetActive(true);
 
-        if (weit1sec<0) iRotate=true;
+        if (weit1sec<0 && weit1sec+Time.deltaTime>=0) iRotate=true;
 
 
         if (iRotate)

@@ -89,6 +89,10 @@ public class BallTests : Play
         Engine.Frames(40);
         Assert.Equal(6, board.transform.eulerAngles.x, 2);
         Assert.Equal(354, board.transform.eulerAngles.z, 2);
+        board.Razreshenie(false);
+        Input.acceleration = Vector3.zero;
+        Engine.Frames(20);
+        Assert.Equal(6, board.transform.eulerAngles.x, 2);
 
         rotation keys = Make("keys").AddComponent<rotation>();
         keys.spawnObj = board.spawnObj;

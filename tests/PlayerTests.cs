@@ -53,6 +53,12 @@ public class PlayerTests : Play
         Engine.Frames(40);
         float x = bob.transform.position.x;
         Assert.Equal(3.65f, x, 2);
+        // Two touches that both miss every collider stop the walk as no touch does.
+        Input.SetTouches(new Vector2(700, 50), new Vector2(700, 550));
+        Engine.Frames(10);
+        x = bob.transform.position.x;
+        Engine.Frames(10);
+        Assert.Equal(x, bob.transform.position.x);
         Input.SetTouches(new Vector2(120, 300));
         Engine.Frames(40);
         Assert.True(bob.transform.position.x < x - 1);
