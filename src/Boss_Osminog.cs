@@ -9,7 +9,6 @@ public class Boss_Osminog : MonoBehaviour {
 
     private Transform bobobob;
     public Transform golova;
-    private Vector3 looktransform;
     private float posleMinusjizni;
 
     public RectTransform smalaJiznei;
@@ -60,8 +59,7 @@ public class Boss_Osminog : MonoBehaviour {
         }
 
         // The head aims 4.5 units below the player's position rather than at it directly.
-        looktransform = bobobob.position - new Vector3(0, 4.5f, 0);
-        golova.LookAt(looktransform);
+        golova.LookAt(bobobob.position - new Vector3(0, 4.5f, 0));
 
         // Runs down every frame, so MinusJizn only accepts a hit once this goes negative.
         posleMinusjizni -= Time.deltaTime;

@@ -29,7 +29,7 @@ public class Menu_Gamefinish : MonoBehaviour {
     // Use this for initialization
     void Start() {
         // The key uses the build index minus one, so index 3 marks Level2 as completed.
-        int currentLevelNumber = int.Parse(Application.loadedLevel.ToString()) - 1;
+        int currentLevelNumber = Application.loadedLevel - 1;
         PlayerPrefs.SetInt("Level" + currentLevelNumber, 1);
         StartCoroutine(Counting(1f));
     }

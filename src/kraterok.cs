@@ -19,7 +19,7 @@ public class kraterok : MonoBehaviour {
 			timeToPiu -= Time.deltaTime;
 			if(timeToPiu < 0){
 				timeToPiu = chastota;
-				Transform puli = Instantiate(pula, transform.position, Quaternion.identity) as Transform;
+				Transform puli = Instantiate(pula, transform.position, Quaternion.identity);
 				if(vverh){
 					// Only upward shots get a force; others are spawned without one and live 1.5
 					// seconds.

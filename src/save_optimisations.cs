@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Places the ball at the current checkpoint and keeps only the current and neighbouring checkpoint
-/// sections active.
+/// Places the player at the current checkpoint and keeps only the current and neighbouring
+/// checkpoint sections active.
 /// </summary>
 public class save_optimisations : MonoBehaviour
 {
@@ -15,7 +15,7 @@ public class save_optimisations : MonoBehaviour
     public Transform bob;
     void Start()
     {
-        Transform shar = Instantiate(bob, 
+        Instantiate(bob, 
             new Vector3(checkpointi[nomerPoint].position.x, checkpointi[nomerPoint].GetChild(1).position.y, 1.2f), 
             Quaternion.Euler(0f, 90f, 0f));
 
