@@ -7,7 +7,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Boss_Osminog : MonoBehaviour {
 
-    private Transform bobobob;
+    private Transform bob;
     public Transform golova;
     private float posleMinusjizni;
 
@@ -33,7 +33,7 @@ public class Boss_Osminog : MonoBehaviour {
         aud.PlayOneShot(monster, 0.4f);
 
 
-        bobobob = GameObject.Find("AngryBob(Clone)").transform;
+        bob = GameObject.Find("AngryBob(Clone)").transform;
 
         osminog = transform.GetChild(0);
 
@@ -59,7 +59,7 @@ public class Boss_Osminog : MonoBehaviour {
         }
 
         // The head aims 4.5 units below the player's position rather than at it directly.
-        golova.LookAt(bobobob.position - new Vector3(0, 4.5f, 0));
+        golova.LookAt(bob.position - new Vector3(0, 4.5f, 0));
 
         // Runs down every frame, so MinusJizn only accepts a hit once this goes negative.
         posleMinusjizni -= Time.deltaTime;
@@ -123,14 +123,14 @@ public class Boss_Osminog : MonoBehaviour {
     {
         if (ojidanie4sec < 0)
         {
-            shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bobobob.position.x, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
+            shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bob.position.x, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
         }
         else
         {
             ojidanie4sec -= Time.deltaTime;
         }
 
-        if (Vector3.Distance(new Vector3(shupaltsePr.position.x, 0, 0), new Vector3(bobobob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
+        if (Vector3.Distance(new Vector3(shupaltsePr.position.x, 0, 0), new Vector3(bob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
         {
             ojidanie4sec = Random.Range(4, 6);
             shupaltsePr.GetComponent<Animator>().SetTrigger("udar");
@@ -147,12 +147,12 @@ public class Boss_Osminog : MonoBehaviour {
         // the strike is allowed at 0.
         if (ojidanie4sec < 3)
         {
-            shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bobobob.position.x + 1f, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
+            shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bob.position.x + 1f, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
             shupaltseLv.position = Vector3.MoveTowards(shupaltseLv.position, new Vector3(shupaltsePr.position.x - 2, shupaltseLv.position.y, shupaltseLv.position.z), 4f * Time.deltaTime);
         }
         ojidanie4sec -= Time.deltaTime;
 
-        if (Vector3.Distance(new Vector3(shupaltsePr.position.x - 1f, 0, 0), new Vector3(bobobob.position.x, 0, 0)) < 0.2f)
+        if (Vector3.Distance(new Vector3(shupaltsePr.position.x - 1f, 0, 0), new Vector3(bob.position.x, 0, 0)) < 0.2f)
         {
             if (Vector3.Distance(new Vector3(shupaltsePr.position.x, 0, 0), new Vector3(shupaltseLv.position.x, 0, 0)) < 2.2f && ojidanie4sec < 0)
             {
@@ -190,7 +190,7 @@ public class Boss_Osminog : MonoBehaviour {
         {
             if (ojidanie4sec < 0)
             {
-                shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bobobob.position.x, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
+                shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(bob.position.x, shupaltsePr.position.y, shupaltsePr.position.z), 2f * Time.deltaTime);
                 shupaltseLv.position = Vector3.MoveTowards(shupaltseLv.position, new Vector3(shupaltsePr.position.x - 2.5f, shupaltseLv.position.y, shupaltseLv.position.z), 4f * Time.deltaTime);
             }
             else
@@ -198,7 +198,7 @@ public class Boss_Osminog : MonoBehaviour {
                 ojidanie4sec -= Time.deltaTime;
             }
 
-            if (Vector3.Distance(new Vector3(shupaltsePr.position.x, 0, 0), new Vector3(bobobob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
+            if (Vector3.Distance(new Vector3(shupaltsePr.position.x, 0, 0), new Vector3(bob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
             {
                 ojidanie1sec = 1;
                 // A timer of 10 keeps the check below above 6 long enough for the 1 second
@@ -223,14 +223,14 @@ public class Boss_Osminog : MonoBehaviour {
             if (ojidanie4sec < 0)
             {
                 shupaltsePr.position = Vector3.MoveTowards(shupaltsePr.position, new Vector3(shupaltseLv.position.x + 2.5f, shupaltsePr.position.y, shupaltsePr.position.z), 4f * Time.deltaTime);
-                shupaltseLv.position = Vector3.MoveTowards(shupaltseLv.position, new Vector3(bobobob.position.x, shupaltseLv.position.y, shupaltseLv.position.z), 2f * Time.deltaTime);
+                shupaltseLv.position = Vector3.MoveTowards(shupaltseLv.position, new Vector3(bob.position.x, shupaltseLv.position.y, shupaltseLv.position.z), 2f * Time.deltaTime);
             }
             else
             {
                 ojidanie4sec -= Time.deltaTime;
             }
 
-            if (Vector3.Distance(new Vector3(shupaltseLv.position.x, 0, 0), new Vector3(bobobob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
+            if (Vector3.Distance(new Vector3(shupaltseLv.position.x, 0, 0), new Vector3(bob.position.x, 0, 0)) < 0.2f && ojidanie4sec < 0)
             {
                 ojidanie1sec = 1;
                 ojidanie4sec = 10;

@@ -120,9 +120,9 @@ public class SmenaUrovna : MonoBehaviour
     }
     public void RestartUrovna()
     {
-        Vector3 bob = lvl.position;
+        Vector3 poslvl = lvl.position;
         Destroy(lvl.gameObject);
-        lvl = Instantiate(prefabiUrovney[nomLevela], bob, Quaternion.Euler(0,90,0));
+        lvl = Instantiate(prefabiUrovney[nomLevela], poslvl, Quaternion.Euler(0,90,0));
         // The rebuilt level is attached to the lever end, the same as after Nachinaem, rather than
         // to the carriage.
         lvl.parent = richagKonec;

@@ -12,7 +12,7 @@ public class rotation : MonoBehaviour
     private Transform panel;
     private int rotscale=20;
 
-    float weit1sec=2f;
+    float ojidanie2sec=2f;
     bool iRotate;
 
     public bool PC_Control;
@@ -24,14 +24,14 @@ public class rotation : MonoBehaviour
 
     void Update()
     {
-        // After about two seconds weit1sec goes negative and tilting switches on by itself, in that
-        // frame only, so a later Razreshenie(false) holds.
-        weit1sec -= Time.deltaTime;
+        // After about two seconds ojidanie2sec goes negative and tilting switches on by itself,
+        // in that frame only, so a later Razreshenie(false) holds.
+        ojidanie2sec -= Time.deltaTime;
 
 
         spawnObj.SetActive(true);
 
-        if (weit1sec<0 && weit1sec+Time.deltaTime>=0) iRotate=true;
+        if (ojidanie2sec<0 && ojidanie2sec+Time.deltaTime>=0) iRotate=true;
 
 
         if (iRotate)
